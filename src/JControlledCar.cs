@@ -418,7 +418,7 @@ GameObject light1;
 	void OnCollisionExit(Collision colex){
 		
 		
-		if(colex.gameObject.name == "sideobject" || colex.gameObject.name=="hit"){
+		if(colex.gameObject.tag == "sideobject" || colex.gameObject.tag=="hit"){
 		
 			backfire.transform.position = new Vector3(0, 0, 0);
 				backfire.gameObject.SetActive(false);
@@ -584,6 +584,7 @@ camborder.gameObject.SetActive(false);
 		   yield return new WaitForSeconds(sec);
 		GameObject.FindWithTag("MainCamera").SendMessage("SwitchCamera");
 		levelcomplete = true;
+		PlayerPrefs.SetInt(gameEnum.LevelsUnlocked, Mathf.Max(PlayerPrefs.GetInt(gameEnum.LevelsUnlocked), currentlevel));
 if (currentlevel!=10)
 		{
 		    Application.LoadLevel("LevelcompleteFinal");

@@ -25,6 +25,11 @@ private bool onTimeclick;
 
 void Start(){
 	checkLocks();
+	GoogleIAB.purchaseSucceededEvent += purchaseSucceededEvent;
+	GoogleIAB.purchaseFailedEvent += purchaseFailedEvent;
+	GoogleIAB.queryInventorySucceededEvent += queryInventorySucceededEvent;
+	GoogleIAB.queryInventoryFailedEvent += queryInventoryFailedEvent;
+	GoogleIAB.queryInventory(skus);
 
 	onTimeclick=false;
 	
@@ -219,6 +224,11 @@ void Update(){
 				}
 				case "menumg":
 				{
+				break;
+				}
+				case "Gshare":
+				{
+					StartCoroutine(waitforgplusclicked());
 				break;
 				}
 				case "settingshome":
@@ -532,7 +542,7 @@ IEnumerator waitforgplusclicked()
 	  
        yield return new WaitForSeconds(3);
 	   
-   gshardone=true;PlayerPrefs.SetInt(gameEnum.Totaltrucks,2);PlayerPrefs.GetString(gameEnum.gshare,"true");
+   gshardone=true;PlayerPrefs.SetInt(gameEnum.Totaltrucks,2);PlayerPrefs.SetString(gameEnum.gshare,"true");
    iTween.FadeTo(GameObject.Find("Gshare").gameObject,iTween.Hash("alpha",0,"time",.6,"delay",.01,"easetype","easeInExpo" ));
 	}
 public static bool noadsss = false;
@@ -567,6 +577,13 @@ void purchaseSucceededEvent( GooglePurchase purchase )
 		checkLocks ();
 	}
 
+
+void OnDestroy(){
+	GoogleIAB.purchaseSucceededEvent -= purchaseSucceededEvent;
+	GoogleIAB.purchaseFailedEvent -= purchaseFailedEvent;
+	GoogleIAB.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+	GoogleIAB.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+}
 
 void purchaseFailedEvent( string error )
 {

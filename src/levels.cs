@@ -11,7 +11,7 @@ public class levels : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-	
+		levelcompletecheck1 = PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) + 1;
 	}
 	
 	// Update is called once per frame

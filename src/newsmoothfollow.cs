@@ -417,7 +417,8 @@ public class newsmoothfollow : MonoBehaviour
 		
 		if(showbtns)
 		{
-			float t =startTime;
+			float t = Time.time - startTime;
+			restSeconds = countDownSeconds - t;
 			
 			if(restSeconds == 60)
 			{
@@ -429,6 +430,7 @@ public class newsmoothfollow : MonoBehaviour
 			
 			displaySeconds = Math.Abs(roundedRestSeconds % 60);
 			displayMinutes = Math.Abs(roundedRestSeconds / 60);
+			text = string.Format("{0:00}:{1:00}", displayMinutes, displaySeconds);
 			
 			GUI.Label (new Rect(Screen.width/2 , Screen.height/20 , Screen.width/3, Screen.height/3),text , myStyle);
 
