@@ -41,7 +41,6 @@ namespace UnityEngine
         public static bool GetKeyDown(string name) { return keysDown.Contains(name); }
         // KeyCode.UpArrow is the key named "up".
         public static bool GetKey(KeyCode key) { return GetKey(key.ToString().Replace("Arrow", "").ToLower()); }
-        public static bool GetKeyDown(KeyCode key) { return GetKeyDown(key.ToString().Replace("Arrow", "").ToLower()); }
         public static float GetAxis(string axisName) { return (GetKey("right") ? 1 : 0) - (GetKey("left") ? 1 : 0); }
         public static bool GetMouseButton(int button) { return mouseHeld; }
         public static bool GetMouseButtonDown(int button) { return mouseDown; }
@@ -222,7 +221,7 @@ namespace UnityEngine
 
     public struct ContactPoint
     {
-        public Collider thisCollider, otherCollider;
+        public Collider thisCollider;
     }
 
     public class Collision
