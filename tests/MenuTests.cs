@@ -22,7 +22,7 @@ public class MenuTests
         Assert.True(Play.Get("lock2").activeSelf && Play.Get("complete6tounlock").activeSelf);
         Assert.Contains("alpha=1.00", Play.Show("level4"));
         Assert.Contains("alpha=0.30", Play.Show("level5"));
-        Assert.True(Play.Get("prev").activeSelf == false && Play.Get("nxt").activeSelf == false);
+        Assert.False(Play.Get("prev").activeSelf || Play.Get("nxt").activeSelf);
         MenuFinal.cameFromLevelCompeter = true;
         Host.Load("MENU PAGES");
         Play.Do("run 3.5");
