@@ -82,15 +82,20 @@ public class LevelTests
     public void KeysShiftByHandToggleTheBoxAndTheDrivenWheels()
     {
         Play.Level(2);
-        Play.Do("key g", "key page up", "key page up");
+        JDisplayGearMode needle = new GameObject("needle").AddComponent<JDisplayGearMode>();
+        needle.car = Play.Car;
+        Play.Do("key g", "run 1");
+        Assert.True(Play.Same(Quaternion.Euler(35, 0, 0), needle.transform.localRotation));
+        Play.Do("key page up", "key page up");
         Assert.False(Play.Car.automatic);
         Assert.Equal(3, Play.Car.CurrentGear);
         Play.Do("key page down", "key page down", "key page down", "key page down");
         Assert.Equal(0, Play.Car.CurrentGear);
         Play.Do("key t");
         Assert.Equal(JWheelType.Front, Play.Car.wheelDrive);
-        Play.Do("key g");
+        Play.Do("key g", "run 1");
         Assert.True(Play.Car.automatic);
+        Assert.True(Play.Same(Quaternion.identity, needle.transform.localRotation));
     }
 
     [Fact]
