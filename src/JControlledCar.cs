@@ -306,6 +306,14 @@ GameObject light1;
         }
 		
 		HandleMotor(speed,acel);
+		// The brake branch above only cuts the throttle; the brake goes on every wheel here, after
+		// the gearbox rules, which would turn any braking acel into drive.
+		if(isaccelarate==false && isbrake==true)
+		{
+			foreach (WheelData data in wheels) {
+				data.col.brakeTorque = maxBrake;
+			}
+		}
 		
 		if (Input.GetMouseButton(0))
         {

@@ -41,6 +41,7 @@ public class LevelTests
         Assert.Contains("Speed 3 -12.5", Play.Show("speedTxt"));
         Play.Hold("brake", 1);
         Assert.Equal(0, Play.Wheel("wheelRL").motorTorque);
+        Assert.Equal(100, Play.Wheel("wheelFL").brakeTorque);
         Play.Do("release");
         Host.Key("up", true);
         Host.Frame();
