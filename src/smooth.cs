@@ -31,7 +31,7 @@ public class smooth : MonoBehaviour
 	int displaySeconds;
 	int displayMinutes;
 	
-	int countDownSeconds;
+	public int countDownSeconds;
 	
 	private string text;
 
@@ -157,7 +157,7 @@ public class smooth : MonoBehaviour
 		float t = Time.time - startTime;
 		restSeconds = countDownSeconds - t;
 		
-		if(restSeconds == 60)
+		if(restSeconds <= 60 && restSeconds + Time.deltaTime > 60)
 		{
 			print("One Minute Left");
 		}
@@ -172,7 +172,7 @@ public class smooth : MonoBehaviour
 		
 		 text = string.Format("{0:00}:{1:00}",  displayMinutes, displaySeconds );
 		
-		GUI.Label (new Rect(Screen.width/2 - 100 , Screen.height/20 , 100 , 50),text );
+		GUI.Label (new Rect(Screen.width/2 - 100 , Screen.height/20 , 100 , 50),text , myStyle);
 
 		
 

@@ -146,15 +146,16 @@ public class CarKitTests
     }
 
     [Fact]
-    public void SmoothCameraGlidesToItsOffsetLooksAtThePlayerAndCountsTime()
+    public void SmoothCameraGlidesToItsOffsetLooksAtThePlayerAndCountsDown()
     {
         JCar car = Car();
         smooth cam = On<smooth>("cam");
         cam.player = car.transform;
+        cam.countDownSeconds = 120;
         car.transform.position = new Vector3(0, 0, 100);
         Host.Run(20.1f);
         Assert.True(Play.Near(new Vector3(5, 16, 145), cam.transform.position, 1));
         Assert.True(Play.Same(Quaternion.LookRotation(car.transform.position - cam.transform.position), cam.transform.rotation));
-        Assert.Equal(new[] { "00:20" }, Host.Labels(cam.gameObject));
+        Assert.Equal(new[] { "01:40" }, Host.Labels(cam.gameObject));
     }
 }
