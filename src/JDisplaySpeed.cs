@@ -11,9 +11,7 @@ public class JDisplaySpeed : MonoBehaviour {
  
     void Update() {
         transform.localRotation = Quaternion.Euler(0, car.CurrentSpeed * factor, 0);
-       
-		
-		{
+ 
         int distance = (int)car.TotalDistance;
         if (distance < 0)
             distance = 100000000 + distance;
@@ -30,8 +28,5 @@ public class JDisplaySpeed : MonoBehaviour {
             distance /= 10;
             dials[i].localRotation = Quaternion.Euler(-angle, 0, 0);
         }
-		
     }
-	
-	}
 }

@@ -6,9 +6,6 @@ using UnityEngine;
 /// </summary>
 public class levels : MonoBehaviour {
 	int levelcompletecheck1;
-	public levels()
-	{
-	}
 	// Use this for initialization
 	void Start () {
 		levelcompletecheck1 = PlayerPrefs.GetInt(gameEnum.LevelsUnlocked) + 1;

@@ -47,8 +47,7 @@ public class multitouch : MonoBehaviour
 	// Use this for initialization
 	void Start() 
 	{		
-		gearG
-		 = false;
+		gearG = false;
 
 		GDrivee.pixelInset = new Rect( 0, 0,Screen.width/9, Screen.height/5f);
         	Gbrake.pixelInset = new Rect( 0,0,Screen.width/12, Screen.height/8);
