@@ -238,7 +238,7 @@ GameObject light1;
 		isreverse=changetexture.swipegear;
 		ispark=changetexture.park;
 		timeseconds=-newsmoothfollow.roundedRestSeconds;
-		float speed =0;
+		float steering =0;
 		float acel = 0;
 		if(camview==2)
 		{
@@ -285,7 +285,7 @@ GameObject light1;
 		
 		// Steering is clamped to ±100 and scaled by -1/150, so input 75 gives -0.5 and the result
 		// stays within ±0.67.
-		speed = -(Mathf.Clamp(steeringangle,-100f,100f) / 150);
+		steering = -(Mathf.Clamp(steeringangle,-100f,100f) / 150);
  
         // Only the first matching rule applies, so the gear changes at most once per frame.
         if (automatic) {
@@ -305,7 +305,7 @@ GameObject light1;
             acel = -acel;
         }
 		
-		HandleMotor(speed,acel);
+		HandleMotor(steering,acel);
 		// The brake branch above only cuts the throttle; the brake goes on every wheel here, after
 		// the gearbox rules, which would turn any braking acel into drive.
 		if(isaccelarate==false && isbrake==true)

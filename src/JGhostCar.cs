@@ -30,31 +30,25 @@ public class JGhostCar : JCar {
     void FixedUpdate() {
         if (playback == null)
             return;
-        float speed = 0;
-        float accel = 0;
-        int newgear = CurrentGear;
         // endPos is inclusive; the ghost is destroyed on the step after playing it.
         if (playbackPos > endPos) {
             Destroy(gameObject);
             return;
         }
         JCarPoint cp = playback.GetHistory(playbackPos++);
-        speed = cp.steer;
-        accel = cp.accel;
-        newgear = cp.gear;
  
         transform.localPosition = cp.pos;
         transform.localRotation = cp.rot;
         rigidbody.velocity = cp.vel;
  
         // One shift per step, so a two-gear jump takes two steps.
-        if (newgear > CurrentGear) {
+        if (cp.gear > CurrentGear) {
             ShiftUp();
-        } else if (newgear < CurrentGear) {
+        } else if (cp.gear < CurrentGear) {
             ShiftDown();
         }
  
-        HandleMotor(speed, accel);
+        HandleMotor(cp.steer, cp.accel);
 		
     }
 }
