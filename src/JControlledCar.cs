@@ -428,7 +428,7 @@ GameObject light1;
 		
 		if(colex.gameObject.tag == "sideobject" || colex.gameObject.tag=="hit"){
 		
-			backfire.transform.position = new Vector3(0, 0, 0);
+			backfire.transform.position = Vector3.zero;
 				backfire.gameObject.SetActive(false);
 			
 		}
@@ -447,18 +447,18 @@ GameObject light1;
 	
 	
 	
-void OnTriggerEnter(Collider cold){
-		if(cold.gameObject.name == "front")
+void OnTriggerEnter(Collider col){
+		if(col.gameObject.name == "front")
 		{
 			fronthit = true;
 		}
 		
-		if(cold.gameObject.name == "back")
+		if(col.gameObject.name == "back")
 		{
 			backhit = true;
 		}
 		
-		if(cold.gameObject.name == "bus1trig")
+		if(col.gameObject.name == "bus1trig")
 		{
 			// Started by name, so renaming noteDisable breaks this call without a compile error.
 			StartCoroutine("noteDisable");
@@ -469,7 +469,7 @@ void OnTriggerEnter(Collider cold){
 			
 		}
 		
-		if(cold.gameObject.name == "bus2trig")
+		if(col.gameObject.name == "bus2trig")
 		{
 			StartCoroutine("note2Disable");
 			globalVar.helpNote2.enabled = true;
@@ -477,12 +477,12 @@ void OnTriggerEnter(Collider cold){
 		
 		
 		// bus3trig and bus4trig deactivate themselves, so each fires only once.
-		if(cold.gameObject.name == "bus3trig")
+		if(col.gameObject.name == "bus3trig")
 		{
 			bus3obj.gameObject.SetActive(false);
 		}
 		
-		if(cold.gameObject.name == "bus4trig")
+		if(col.gameObject.name == "bus4trig")
 		{
 			bus4obj.gameObject.SetActive(false);
 		}

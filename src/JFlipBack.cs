@@ -7,7 +7,7 @@ public class JFlipBack : MonoBehaviour {
         // R sets the car upright: velocity is zeroed, pitch and roll are cleared, heading is
         // nudged up to 5 degrees, and the car is lifted one unit.
         if (Input.GetKeyDown("r")) {
-            rigidbody.velocity = new Vector3(0,0,0);
+            rigidbody.velocity = Vector3.zero;
             Vector3 euler = transform.localRotation.eulerAngles;
             euler.x = 0;
             euler.y = Mathf.Repeat(euler.y + Input.GetAxis("Horizontal") * 5, 360);
